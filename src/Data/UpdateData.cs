@@ -1,4 +1,4 @@
-using MyNote.Data.Common;
+using static MyNote.Data.Common;
 
 namespace MyNote.Data;
 

@@ -1,5 +1,5 @@
 using MyNote.Data;
-using MyNote.Data.Common;
+using static MyNote.Data.Common;
 using MyNote.Utils;
 using MyNote.ViewModels;
 using Reactive.Bindings;
@@ -232,7 +232,7 @@ namespace MyNote.Models
 
                 switch (data.Type)
                 {
-                    case UpdateType.None:
+                    case UpdateType.Add:
                         // New notes are listed only when they fall on one of the selected days.
                         // Nothing is added while no days are selected.
                         foreach (NoteData note in list)

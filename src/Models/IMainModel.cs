@@ -99,4 +99,8 @@ internal interface IMainModel
     /// </summary>
     Task NotifyNoteAsync(NotifyData Note);
     void SaveSettingsBrackets();
+    /// <summary>
+    /// true prints the notes; false does nothing.
+    /// </summary>
+    Task ApplyPrintDialogAsync(bool isPrint);
 }

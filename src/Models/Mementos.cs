@@ -1,5 +1,5 @@
 using MyNote.Data;
-using MyNote.Data.Common;
+using static MyNote.Data.Common;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
 using System;

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
 using MyNote.Data;
-using MyNote.Data.Common;
+using static MyNote.Data.Common;
 using MyNote.Properties;
 using MyNote.Utils;
 
@@ -583,10 +583,9 @@ namespace MyNote.Models
 					allNote.Insert(index, item);
 
 					pasteNote.Add(item);
-					// Moving index to the note just inserted makes the next clip item land before
-					// it, so for "insert before" the clip order is reversed; e.g. clips A,B at
-					// index 2 end as B,A at 2 and 3.
-					index = items.IndexOf(item);
+					// The next clip item lands right after the note just inserted, so the clips
+					// keep their order; e.g. clips A,B at index 2 end as A,B at 2 and 3.
+					index = items.IndexOf(item) + 1;
 				}
 
 				// 行番号再設定

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
+using MyNote.Data;
 
 namespace MyNote.Utils
 {
@@ -15,10 +17,32 @@ namespace MyNote.Utils
         /// </summary>
         public static List<DateTime> NoteDayList = new List<DateTime>();
         /// <summary>
+        /// 祝日リスト（プログラムと一緒に配布する祝日ファイル「日付,名称」から読み込む）
+        /// </summary>
+        public static List<HolidayData> Holidays = LoadHolidays(Path.Combine(AppContext.BaseDirectory, "Data", "Holidays.csv"));
+        /// <summary>
+        /// 祝日ファイルを読み込む。ファイルがなければ空のリスト
+        /// </summary>
+        private static List<HolidayData> LoadHolidays(string filePath)
+        {
+            var holidays = new List<HolidayData>();
+            string text = LoadFile(filePath) ?? string.Empty;
+            foreach (string line in text.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+            {
+                string[] item = line.Split(',', 2);
+                holidays.Add(new HolidayData
+                {
+                    Day = DateTime.ParseExact(item[0], "yyyy/MM/dd", CultureInfo.InvariantCulture),
+                    Summary = item[1]
+                });
+            }
+            return holidays;
+        }
+        /// <summary>
         /// Overwrites the whole file as UTF-8. It creates an empty file first if none exists, and
         /// gives up quietly with a console message if that fails.
         /// </summary>
-        private static void SaveFile(string text, string filePath)
+        internal static void SaveFile(string text, string filePath)
         {
             if (!File.Exists(filePath))
             {
