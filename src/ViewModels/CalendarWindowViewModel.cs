@@ -155,8 +155,8 @@ namespace MyNote.ViewModels
                 {
                     // .Date keeps only the calendar day and drops any time of day.
                     selectedDates.Add(item.Date);
-                    model.SelectDatesAsync(selectedDates);
                 }
+                model.SelectDatesAsync(selectedDates);
             });
         }
     }
