@@ -34,6 +34,8 @@ public class ModelTests
     {
         list.CancelNoteAsync().Wait();
         main.NewFileAsync().Wait();
+        // The list reloads in a task nobody awaits: give it time to start before waiting on it.
+        Thread.Sleep(100);
         Until(() => list.NoteList.Count == 0 && !memento.IsEnabledUndo.Value);
     }
 
@@ -58,8 +60,8 @@ public class ModelTests
             main.NoteTitle.Value = title;
             main.NoteContent.Value = "content " + title;
             await main.AddNoteAsync();
+            Until(() => list.NoteList.Count == CommonUtil.NoteList.Count);
         }
-        Until(() => list.NoteList.Count == CommonUtil.NoteList.Count);
     }
 
     [Fact]
