@@ -15,13 +15,12 @@ public class Form1Tests
     static ToolBar Bar(Form1 form) => (ToolBar)typeof(Form1).GetProperty("ToolBar1", Inside).GetValue(form);
     static RichTextBox Note(Form1 form) => (RichTextBox)typeof(Form1).GetProperty("InkEdit1", Inside).GetValue(form);
 
-    // A click flips a toggle button before ButtonClick is raised, as the toolbar does.
+    // Clicks through the toolbar itself: it flips a toggle button and raises ButtonClick to Form1's handler.
     static void Click(Form1 form, int index)
     {
         var button = Bar(form).Buttons[index];
-        if (button.Style == ToolBarButtonStyle.ToggleButton) button.Pushed = !button.Pushed;
-        typeof(Form1).GetMethod("ToolBar1_ButtonClick", Inside)
-            .Invoke(form, new object[] { Bar(form), new ToolBarButtonClickEventArgs(button) });
+        typeof(ToolBar).GetMethod("OnButtonClick", Inside)
+            .Invoke(Bar(form), new object[] { new ToolBarButtonClickEventArgs(button) });
     }
 
     [Fact]
