@@ -176,7 +176,9 @@ namespace MyNote.Models
             return Task.Run(() =>
             {
                 int index = noteIndex.Value;
-                ReactiveCollection<CalendarNoteData> list = noteList;
+                // The list is copied on the UI thread, where it is changed, so the check and the
+                // lookup below see the same entries.
+                List<CalendarNoteData> list = Application.Current.Dispatcher.Invoke(() => noteList.ToList());
                 // An index of -1 means nothing is chosen. An index past the end is ignored too,
                 // which can happen right after the list was rebuilt.
                 if (index == UnsetIndex || index >= list.Count)
@@ -230,71 +232,74 @@ namespace MyNote.Models
                 }
                 List<NoteData> list = data.Notes;
 
-                switch (data.Type)
+                // noteList is bound to the view, so it is only changed on the UI thread.
+                Application.Current.Dispatcher.Invoke(() =>
                 {
-                    case UpdateType.Add:
-                        // New notes are listed only when they fall on one of the selected days.
-                        // Nothing is added while no days are selected.
-                        foreach (NoteData note in list)
-                        {
-                            var date = note.DateTime;
-                            var dates = selectDates;
-                            if (dates != null)
+                    switch (data.Type)
+                    {
+                        case UpdateType.Add:
+                            // New notes are listed only when they fall on one of the selected days.
+                            // Nothing is added while no days are selected.
+                            foreach (NoteData note in list)
                             {
-                                bool found = dates.Any(x => (x.Date == date.Date));
-                                if (found)
+                                var date = note.DateTime;
+                                var dates = selectDates;
+                                if (dates != null)
                                 {
-                                    noteList.Add(new CalendarNoteData()
+                                    bool found = dates.Any(x => (x.Date == date.Date));
+                                    if (found)
                                     {
-                                        DayTime = date,
-                                        Priority = note.Priority,
-                                        Group = note.Group,
-                                        Title = note.Title,
-                                        Id = note.Id
-                                    });
+                                        noteList.Add(new CalendarNoteData()
+                                        {
+                                            DayTime = date,
+                                            Priority = note.Priority,
+                                            Group = note.Group,
+                                            Title = note.Title,
+                                            Id = note.Id
+                                        });
+                                    }
                                 }
                             }
-                        }
-                        break;
-                    case UpdateType.Write:
-                        foreach (var note in list)
-                        {
-                            // The first written note not found in the full list ends the whole
-                            // task. Later notes in the batch and the display refresh are then
-                            // skipped.
-                            if (allList.FindIndex(x => x.Id == note.Id) == -1)
+                            break;
+                        case UpdateType.Write:
+                            foreach (var note in list)
                             {
-                                return;
-                            }
+                                // A written note not found in the full list is skipped. Later notes
+                                // in the batch are still updated.
+                                if (allList.FindIndex(x => x.Id == note.Id) == -1)
+                                {
+                                    continue;
+                                }
 
-                            // Only entries already in the view are updated. A note whose new date
-                            // leaves the selected days stays listed.
-                            var findIndex = noteList.ToList().FindIndex(x => x.Id == note.Id);
-                            if (findIndex != -1)
-                            {
-                                noteList[findIndex].DayTime = note.DateTime;
-                                noteList[findIndex].Priority = note.Priority;
-                                noteList[findIndex].Group = note.Group;
-                                noteList[findIndex].Title = note.Title;
-                                noteList[findIndex].Id = note.Id;
+                                // Only entries already in the view are updated. A note whose new date
+                                // leaves the selected days stays listed.
+                                var findIndex = noteList.ToList().FindIndex(x => x.Id == note.Id);
+                                if (findIndex != -1)
+                                {
+                                    noteList[findIndex].DayTime = note.DateTime;
+                                    noteList[findIndex].Priority = note.Priority;
+                                    noteList[findIndex].Group = note.Group;
+                                    noteList[findIndex].Title = note.Title;
+                                    noteList[findIndex].Id = note.Id;
+                                }
                             }
-                        }
-                        break;
-                    case UpdateType.Remove:
-                        foreach (var note in list)
-                        {
-                            // Entries are matched by Id, so a removed note disappears even if its
-                            // other fields changed.
-                            var findNote = noteList.FirstOrDefault(x => x.Id == note.Id);
-                            if (findNote != null)
+                            break;
+                        case UpdateType.Remove:
+                            foreach (var note in list)
                             {
-                                noteList.Remove(findNote);
+                                // Entries are matched by Id, so a removed note disappears even if its
+                                // other fields changed.
+                                var findNote = noteList.FirstOrDefault(x => x.Id == note.Id);
+                                if (findNote != null)
+                                {
+                                    noteList.Remove(findNote);
+                                }
                             }
-                        }
-                        break;
-                    default:
-                        break;
-                }
+                            break;
+                        default:
+                            break;
+                    }
+                });
 
                 UpdateDisplayDate();
             });

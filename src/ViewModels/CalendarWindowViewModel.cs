@@ -139,8 +139,8 @@ namespace MyNote.ViewModels
         public async Task SelectDatesAsync(SelectedDatesCollection dates)
         {
             // The work runs on a thread-pool thread, so the UI thread is not held while the dates
-            // are copied and passed to the model.
-            await Task.Run(() =>
+            // are copied and passed to the model, and it ends when the model's list is rebuilt.
+            await Task.Run(async () =>
             {
                 // A null collection sends nothing to the model.
                 if(dates == null)
@@ -156,7 +156,7 @@ namespace MyNote.ViewModels
                     // .Date keeps only the calendar day and drops any time of day.
                     selectedDates.Add(item.Date);
                 }
-                model.SelectDatesAsync(selectedDates);
+                await model.SelectDatesAsync(selectedDates);
             });
         }
     }

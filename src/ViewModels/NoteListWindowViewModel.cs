@@ -79,7 +79,7 @@ namespace MyNote.ViewModels
         /// </summary>
         void IDropTarget.DragOver(IDropInfo dropInfo)
         {
-            dropInfo.Effects = DragDropEffects.Copy;
+            dropInfo.Effects = DragDropEffects.Move;
         }
         /// <summary>
         /// InsertIndex is the position in the list where the dragged rows should land, not the

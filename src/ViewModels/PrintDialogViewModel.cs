@@ -70,12 +70,12 @@ internal class PrintDialogViewModel : ViewModelBase {
     }
 
     /// <summary>
-    /// Runs on a pool thread; the task it returns is not awaited, so the command can finish before
-    /// the apply does.
+    /// Runs on a pool thread; the task it returns ends when the apply does, so the command waits
+    /// for it.
     /// </summary>
     private Task CloseDialogAsync() {
         return Task.Run(() => {
-            mainModel.ApplyPrintDialogAsync(dialogResult);
+            return mainModel.ApplyPrintDialogAsync(dialogResult);
         });
     }
     #endregion
