@@ -19,48 +19,48 @@ namespace MyNote
 		private ImageList _ImageList1;
 
 
-		[AccessedThroughProperty("ToolBarButton1")]
-		private ToolBarButton _ToolBarButton1;
+		[AccessedThroughProperty("RedPen")]
+		private ToolBarButton _RedPen;
 
 
-		[AccessedThroughProperty("ToolBarButton10")]
-		private ToolBarButton _ToolBarButton10;
+		[AccessedThroughProperty("CreateTask")]
+		private ToolBarButton _CreateTask;
 
 
 		[AccessedThroughProperty("InkEdit1")]
 		private Microsoft.Ink.InkEdit _InkEdit1;
 
 
-		[AccessedThroughProperty("ToolBarButton2")]
-		private ToolBarButton _ToolBarButton2;
+		[AccessedThroughProperty("BluePen")]
+		private ToolBarButton _BluePen;
 
 
-		[AccessedThroughProperty("ToolBarButton3")]
-		private ToolBarButton _ToolBarButton3;
+		[AccessedThroughProperty("GreenPen")]
+		private ToolBarButton _GreenPen;
 
 
-		[AccessedThroughProperty("ToolBarButton4")]
-		private ToolBarButton _ToolBarButton4;
+		[AccessedThroughProperty("PenSeparator")]
+		private ToolBarButton _PenSeparator;
 
 
-		[AccessedThroughProperty("ToolBarButton5")]
-		private ToolBarButton _ToolBarButton5;
+		[AccessedThroughProperty("CopyAll")]
+		private ToolBarButton _CopyAll;
 
 
-		[AccessedThroughProperty("ToolBarButton6")]
-		private ToolBarButton _ToolBarButton6;
+		[AccessedThroughProperty("CutAll")]
+		private ToolBarButton _CutAll;
 
 
-		[AccessedThroughProperty("ToolBarButton7")]
-		private ToolBarButton _ToolBarButton7;
+		[AccessedThroughProperty("PasteText")]
+		private ToolBarButton _PasteText;
 
 
-		[AccessedThroughProperty("ToolBarButton8")]
-		private ToolBarButton _ToolBarButton8;
+		[AccessedThroughProperty("ClipboardSeparator")]
+		private ToolBarButton _ClipboardSeparator;
 
 
-		[AccessedThroughProperty("ToolBarButton9")]
-		private ToolBarButton _ToolBarButton9;
+		[AccessedThroughProperty("MailContents")]
+		private ToolBarButton _MailContents;
 
 
 		[AccessedThroughProperty("BlackPen")]
@@ -130,13 +130,7 @@ namespace MyNote
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_ImageList1 != null)
-				{
-				}
 				_ImageList1 = value;
-				if (_ImageList1 != null)
-				{
-				}
 			}
 		}
 
@@ -174,203 +168,137 @@ namespace MyNote
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_BlackPen != null)
-				{
-				}
 				_BlackPen = value;
-				if (_BlackPen != null)
-				{
-				}
 			}
 		}
 
-		internal virtual ToolBarButton ToolBarButton1
+		internal virtual ToolBarButton RedPen
 		{
 			get
 			{
-				return _ToolBarButton1;
+				return _RedPen;
 				}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_ToolBarButton1 != null)
-				{
-				}
-				_ToolBarButton1 = value;
-				if (_ToolBarButton1 != null)
-				{
-				}
+				_RedPen = value;
 			}
 		}
 
-		internal virtual ToolBarButton ToolBarButton2
+		internal virtual ToolBarButton BluePen
 		{
 			get
 			{
-				return _ToolBarButton2;
+				return _BluePen;
 				}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_ToolBarButton2 != null)
-				{
-				}
-				_ToolBarButton2 = value;
-				if (_ToolBarButton2 != null)
-				{
-				}
+				_BluePen = value;
 			}
 		}
 
-		internal virtual ToolBarButton ToolBarButton3
+		internal virtual ToolBarButton GreenPen
 		{
 			get
 			{
-				return _ToolBarButton3;
+				return _GreenPen;
 				}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_ToolBarButton3 != null)
-				{
-				}
-				_ToolBarButton3 = value;
-				if (_ToolBarButton3 != null)
-				{
-				}
+				_GreenPen = value;
 			}
 		}
 
-		internal virtual ToolBarButton ToolBarButton4
+		internal virtual ToolBarButton PenSeparator
 		{
 			get
 			{
-				return _ToolBarButton4;
+				return _PenSeparator;
 				}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_ToolBarButton4 != null)
-				{
-				}
-				_ToolBarButton4 = value;
-				if (_ToolBarButton4 != null)
-				{
-				}
+				_PenSeparator = value;
 			}
 		}
 
-		internal virtual ToolBarButton ToolBarButton5
+		internal virtual ToolBarButton CopyAll
 		{
 			get
 			{
-				return _ToolBarButton5;
+				return _CopyAll;
 				}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_ToolBarButton5 != null)
-				{
-				}
-				_ToolBarButton5 = value;
-				if (_ToolBarButton5 != null)
-				{
-				}
+				_CopyAll = value;
 			}
 		}
 
-		internal virtual ToolBarButton ToolBarButton6
+		internal virtual ToolBarButton CutAll
 		{
 			get
 			{
-				return _ToolBarButton6;
+				return _CutAll;
 				}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_ToolBarButton6 != null)
-				{
-				}
-				_ToolBarButton6 = value;
-				if (_ToolBarButton6 != null)
-				{
-				}
+				_CutAll = value;
 			}
 		}
 
-		internal virtual ToolBarButton ToolBarButton7
+		internal virtual ToolBarButton PasteText
 		{
 			get
 			{
-				return _ToolBarButton7;
+				return _PasteText;
 				}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_ToolBarButton7 != null)
-				{
-				}
-				_ToolBarButton7 = value;
-				if (_ToolBarButton7 != null)
-				{
-				}
+				_PasteText = value;
 			}
 		}
 
-		internal virtual ToolBarButton ToolBarButton8
+		internal virtual ToolBarButton ClipboardSeparator
 		{
 			get
 			{
-				return _ToolBarButton8;
+				return _ClipboardSeparator;
 				}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_ToolBarButton8 != null)
-				{
-				}
-				_ToolBarButton8 = value;
-				if (_ToolBarButton8 != null)
-				{
-				}
+				_ClipboardSeparator = value;
 			}
 		}
 
-		internal virtual ToolBarButton ToolBarButton9
+		internal virtual ToolBarButton MailContents
 		{
 			get
 			{
-				return _ToolBarButton9;
+				return _MailContents;
 				}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_ToolBarButton9 != null)
-				{
-				}
-				_ToolBarButton9 = value;
-				if (_ToolBarButton9 != null)
-				{
-				}
+				_MailContents = value;
 			}
 		}
 
-		internal virtual ToolBarButton ToolBarButton10
+		internal virtual ToolBarButton CreateTask
 		{
 			get
 			{
-				return _ToolBarButton10;
+				return _CreateTask;
 				}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_ToolBarButton10 != null)
-				{
-				}
-				_ToolBarButton10 = value;
-				if (_ToolBarButton10 != null)
-				{
-				}
+				_CreateTask = value;
 			}
 		}
 
@@ -390,16 +318,16 @@ namespace MyNote
 			this.ImageList1 = new ImageList(this.components);
 			this.ToolBar1 = new ToolBar();
 			this.BlackPen = new ToolBarButton();
-			this.ToolBarButton1 = new ToolBarButton();
-			this.ToolBarButton2 = new ToolBarButton();
-			this.ToolBarButton3 = new ToolBarButton();
-			this.ToolBarButton4 = new ToolBarButton();
-			this.ToolBarButton5 = new ToolBarButton();
-			this.ToolBarButton6 = new ToolBarButton();
-			this.ToolBarButton7 = new ToolBarButton();
-			this.ToolBarButton8 = new ToolBarButton();
-			this.ToolBarButton9 = new ToolBarButton();
-			this.ToolBarButton10 = new ToolBarButton();
+			this.RedPen = new ToolBarButton();
+			this.BluePen = new ToolBarButton();
+			this.GreenPen = new ToolBarButton();
+			this.PenSeparator = new ToolBarButton();
+			this.CopyAll = new ToolBarButton();
+			this.CutAll = new ToolBarButton();
+			this.PasteText = new ToolBarButton();
+			this.ClipboardSeparator = new ToolBarButton();
+			this.MailContents = new ToolBarButton();
+			this.CreateTask = new ToolBarButton();
 			this.SuspendLayout();
 			this.InkEdit1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 						| System.Windows.Forms.AnchorStyles.Left)
@@ -416,16 +344,16 @@ namespace MyNote
 			this.ToolBar1.Appearance = System.Windows.Forms.ToolBarAppearance.Flat;
 			this.ToolBar1.Buttons.AddRange(new ToolBarButton[] {
 																   this.BlackPen,
-																   this.ToolBarButton1,
-																   this.ToolBarButton2,
-																   this.ToolBarButton3,
-																   this.ToolBarButton4,
-																   this.ToolBarButton5,
-																   this.ToolBarButton6,
-																   this.ToolBarButton7,
-																   this.ToolBarButton8,
-																   this.ToolBarButton9,
-																   this.ToolBarButton10});
+																   this.RedPen,
+																   this.BluePen,
+																   this.GreenPen,
+																   this.PenSeparator,
+																   this.CopyAll,
+																   this.CutAll,
+																   this.PasteText,
+																   this.ClipboardSeparator,
+																   this.MailContents,
+																   this.CreateTask});
 			this.ToolBar1.DropDownArrows = true;
 			this.ToolBar1.ImageList = this.ImageList1;
 			this.ToolBar1.Location = new Point(0, 0);
@@ -437,27 +365,27 @@ namespace MyNote
 			this.BlackPen.Pushed = true;
 			this.BlackPen.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
 			this.BlackPen.ToolTipText = "Select Black Pen";
-			this.ToolBarButton1.ImageIndex = 1;
-			this.ToolBarButton1.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
-			this.ToolBarButton1.ToolTipText = "Select Red Pen ";
-			this.ToolBarButton2.ImageIndex = 2;
-			this.ToolBarButton2.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
-			this.ToolBarButton2.ToolTipText = "Select Blue Pen";
-			this.ToolBarButton3.ImageIndex = 3;
-			this.ToolBarButton3.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
-			this.ToolBarButton3.ToolTipText = "Select Green Pen";
-			this.ToolBarButton4.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
-			this.ToolBarButton5.ImageIndex = 4;
-			this.ToolBarButton5.ToolTipText = "Copy to clipboard";
-			this.ToolBarButton6.ImageIndex = 5;
-			this.ToolBarButton6.ToolTipText = "Cut to clipboard";
-			this.ToolBarButton7.ImageIndex = 6;
-			this.ToolBarButton7.ToolTipText = "Paste from clipboard";
-			this.ToolBarButton8.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
-			this.ToolBarButton9.ImageIndex = 7;
-			this.ToolBarButton9.ToolTipText = "Mail contents";
-			this.ToolBarButton10.ImageIndex = 8;
-			this.ToolBarButton10.ToolTipText = "Create Task from Contents";
+			this.RedPen.ImageIndex = 1;
+			this.RedPen.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
+			this.RedPen.ToolTipText = "Select Red Pen ";
+			this.BluePen.ImageIndex = 2;
+			this.BluePen.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
+			this.BluePen.ToolTipText = "Select Blue Pen";
+			this.GreenPen.ImageIndex = 3;
+			this.GreenPen.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
+			this.GreenPen.ToolTipText = "Select Green Pen";
+			this.PenSeparator.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
+			this.CopyAll.ImageIndex = 4;
+			this.CopyAll.ToolTipText = "Copy to clipboard";
+			this.CutAll.ImageIndex = 5;
+			this.CutAll.ToolTipText = "Cut to clipboard";
+			this.PasteText.ImageIndex = 6;
+			this.PasteText.ToolTipText = "Paste from clipboard";
+			this.ClipboardSeparator.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
+			this.MailContents.ImageIndex = 7;
+			this.MailContents.ToolTipText = "Mail contents";
+			this.CreateTask.ImageIndex = 8;
+			this.CreateTask.ToolTipText = "Create Task from Contents";
 			this.AutoScaleBaseSize = new Size(5, 13);
 			this.ClientSize = new Size(292, 266);
 			this.Controls.Add(this.ToolBar1);
@@ -485,7 +413,7 @@ namespace MyNote
 			do
 			{
 				this.ToolBar1.Buttons[i].Pushed = false;
-				i = checked(i + 1);
+				i++;
 			} while (i <= 3);
 			// If ForeColor equals none of the four colors below, every pen button stays released.
 			if (this.InkEdit1.ForeColor.Equals(Color.Black))
@@ -511,8 +439,8 @@ namespace MyNote
 			// The index is the button's position in the order given to Buttons.AddRange, so
 			// reordering that list changes which action runs. Positions 4 and 8 are separators and
 			// match no case.
-			int Index = this.ToolBar1.Buttons.IndexOf(e.Button);
-			switch (Index)
+			int index = this.ToolBar1.Buttons.IndexOf(e.Button);
+			switch (index)
 			{
 				case 0:
 					this.InkEdit1.ForeColor = Color.Black;
