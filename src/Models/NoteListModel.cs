@@ -58,7 +58,7 @@ namespace MyNote.Models
 		/// <summary>
 		/// メモリスト（内部用）取得
 		/// </summary>
-		private ReadOnlyReactiveCollection<NoteData> noteList2 { get; }
+		private ReadOnlyReactiveCollection<NoteData> internalNoteList { get; }
 
 		#endregion
 
@@ -74,7 +74,7 @@ namespace MyNote.Models
 			IsVisible = isVisible.ToReactivePropertyAsSynchronized(x => x.Value).AddTo(Disposables);
 			Title = title.ToReactivePropertyAsSynchronized(x => x.Value).AddTo(Disposables);
 			NoteList = noteList.ToReadOnlyReactiveCollection(x => x).AddTo(Disposables);
-			noteList2 = noteList.ToReadOnlyReactiveCollection(x => x).AddTo(Disposables);
+			internalNoteList = noteList.ToReadOnlyReactiveCollection(x => x).AddTo(Disposables);
 			IsEnabledMove = isEnabledMove.ToReactivePropertyAsSynchronized(x => x.Value).AddTo(Disposables);
 			IsInsertBefore = isInsertBefore.ToReactivePropertyAsSynchronized(x => x.Value).AddTo(Disposables);
 			IsInsertAfter = isInsertAfter.ToReactivePropertyAsSynchronized(x => x.Value).AddTo(Disposables);
@@ -459,7 +459,7 @@ namespace MyNote.Models
 		{
 			await Task.Run(() =>
 			{
-				var temp = -1;
+				var removeIndex = UnsetIndex;
 				var allNote = CommonUtil.NoteList;
 				var notifyNotes = this.noteList;
 				var notifyData = new List<NoteData>();
@@ -472,7 +472,7 @@ namespace MyNote.Models
 					notifyData.Add(item);
 					// Only the position of the last removed item is kept; after the loop it is
 					// clamped to the new size and used as the row to select next.
-					temp = notifyNotes.IndexOf(item);
+					removeIndex = notifyNotes.IndexOf(item);
 					notifyNotes.Remove(item);
 				}
 
@@ -486,16 +486,16 @@ namespace MyNote.Models
 				var count = notifyNotes.Count;
 
 				// 削除したインデックスがメモリストのサイズを超える場合インデックスを最終位置に変更
-				if (temp >= count) { temp = count - 1; }
+				if (removeIndex >= count) { removeIndex = count - 1; }
 
 				// 削除したインデックス格納
-				currentIndex = temp;
+				currentIndex = removeIndex;
 
 				// インデックスが－の場合処理中断
-				if (temp < 0) { return; }
+				if (removeIndex < 0) { return; }
 
 				// 行選択
-				UpdateSelectNote(notifyNotes[temp]);
+				UpdateSelectNote(notifyNotes[removeIndex]);
 
 				// 行番号を再設定
 				SortNoteRowNo();
@@ -511,7 +511,7 @@ namespace MyNote.Models
 		{
 			await Task.Run(() =>
 			{
-				var temp = -1;
+				var removeIndex = UnsetIndex;
 				var allNote = CommonUtil.NoteList;
 				var notifyNotes = this.noteList;
 				var notifyData = new List<NoteData>();
@@ -522,7 +522,7 @@ namespace MyNote.Models
 					allNote.Remove(item);
 
 					notifyData.Add(item);
-					temp = notifyNotes.IndexOf(item);
+					removeIndex = notifyNotes.IndexOf(item);
 
 					// クリップ処理し、ノートリストから削除
 					this.clipItems.Add(item);
@@ -536,15 +536,15 @@ namespace MyNote.Models
 				var count = notifyNotes.Count;
 
 				// 削除したインデックスがメモリストのサイズを超える場合インデックスを最終位置に変更
-				if (temp >= count) { temp = count - 1; }
+				if (removeIndex >= count) { removeIndex = count - 1; }
 
 				// 削除したインデックス格納
-				currentIndex = temp;
+				currentIndex = removeIndex;
 
 				// インデックスが0以上の場合行選択し、行番号を再設定
-				if (temp >= 0)
+				if (removeIndex >= 0)
 				{
-					UpdateSelectNote(notifyNotes[temp]);
+					UpdateSelectNote(notifyNotes[removeIndex]);
 					SortNoteRowNo();
 				}
 
@@ -819,12 +819,12 @@ namespace MyNote.Models
 			}
 
 			// メモリストを古いリストに格納
-			var notes1 = noteList.ToList();
+			var oldNotes = noteList.ToList();
 
 			// 取得したメモをローカル変数に格納し、再設定
 			foreach (var note in notes)
 			{
-				var index = notes1.FindIndex(x => x.Id == note.Id);
+				var index = oldNotes.FindIndex(x => x.Id == note.Id);
 				if (index != UnsetIndex)
 				{
 					// Replaces the item so the view shows the updated note without reordering.
@@ -883,7 +883,7 @@ namespace MyNote.Models
 		{
 			// A copy is published so edits to the selection do not change the list item; No is not
 			// copied.
-			var temporary = new NoteData
+			selectNote.Value = new NoteData
 			{
 				Priority = note.Priority,
 				DateTime = note.DateTime,
@@ -892,7 +892,6 @@ namespace MyNote.Models
 				Content = note.Content,
 				Id = note.Id,
 			};
-			selectNote.Value = (NoteData?)temporary;
 		}
 
 		/// <summary>
