@@ -58,8 +58,8 @@ namespace MyNote {
         new ResourceDictionary();
       // テーマを追加
       Current.Resources.MergedDictionaries.Add(themeDictionary);
-      // CurrentをAppクラスにCastすることで、ChangeTheemメソッドを呼び出す
-      ((App)Current).ChangeTheme(name.Replace(" ", "."));
+      // テーマファイルを参照
+      ChangeTheme(name.Replace(" ", "."));
     }
 
     /// <summary>

@@ -307,7 +307,7 @@ namespace MyNote.Models
 
         private static readonly CalendarModel singleInstance = new CalendarModel();
 
-        public Task SetFirstDayOfWeekdAsync(string day)
+        public Task SetFirstDayOfWeekAsync(string day)
         {
             return Task.Run(() =>
             {

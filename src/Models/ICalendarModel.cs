@@ -24,7 +24,7 @@ internal interface ICalendarModel
     ReactiveProperty<DateTime> SelectedDate { get; }
     ReactiveProperty<DateTime> DisplayDate { get; }
     /// <summary>
-    /// Held as a string; SetFirstDayOfWeekdAsync takes the same string form.
+    /// Held as a string; SetFirstDayOfWeekAsync takes the same string form.
     /// </summary>
     ReactiveProperty<string> FirstDayOfWeek { get; }
     ReactiveProperty<double> ListGroupWidth { get; }
@@ -41,7 +41,7 @@ internal interface ICalendarModel
     Task DisplayDateChangedAsync();
 
     Task CalendarLoadedAsync();
-    Task SetFirstDayOfWeekdAsync(string day);
+    Task SetFirstDayOfWeekAsync(string day);
 
     Task DefaultFontSizeAsync();
     Task IncreaseFontSizeAsync();

@@ -83,10 +83,10 @@ namespace MyNote.ViewModels
             // KeyNotFoundException.
             string dayOfWeek = dayList.Value[(NoteData.DayItem)selectedDayIndex];
 
-            var model = (ICalendarModel)CalendarModel.GetInstance();
+            ICalendarModel model = CalendarModel.GetInstance();
             // The returned task is not awaited, so the setting is saved and the dialog closes
             // without waiting for it.
-            model.SetFirstDayOfWeekdAsync(dayOfWeek);
+            model.SetFirstDayOfWeekAsync(dayOfWeek);
 
             // The day name is stored, and the constructor matches it back against dayList.
             Settings.Default.FirstDayOfWeek = dayOfWeek;

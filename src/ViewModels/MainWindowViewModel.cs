@@ -67,14 +67,10 @@ namespace MyNote.ViewModels
       //==========================================================
       // モデルのインスタンスを生成
       //==========================================================
-      IMainModel model = MainModel.GetInstance();
-      // The main model is kept in a field because the drop handlers and the save and open methods
-      // use it after construction.
-      this.model = model;
+      model = MainModel.GetInstance();
       INoteListModel listModel = NoteListModel.GetInstance();
       ICalendarModel calendarModel = CalendarModel.GetInstance();
-      IMemento memento = Memento.GetInstance();
-      this.memento = memento;
+      memento = Memento.GetInstance();
       //==========================================================
       // MainModelプロパティ
       //==========================================================

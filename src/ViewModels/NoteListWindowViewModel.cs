@@ -111,7 +111,7 @@ namespace MyNote.ViewModels
         /// The sort descriptions belong to the grid's default collection view, which is a UI
         /// object, so this work is marshalled back to the UI thread.
         /// </summary>
-        private Task CancelFilterAsync(DataGrid d)
+        private Task CancelFilterAsync(DataGrid dataGrid)
         {
             return Task.Run(() =>
             {
@@ -119,8 +119,8 @@ namespace MyNote.ViewModels
                 {
                     // Clearing the column sort first lets the model's restored order show in the
                     // grid as the model holds it.
-                    var dataGridColumn = CollectionViewSource.GetDefaultView(d.ItemsSource);
-                    dataGridColumn.SortDescriptions.Clear();
+                    var collectionView = CollectionViewSource.GetDefaultView(dataGrid.ItemsSource);
+                    collectionView.SortDescriptions.Clear();
                     model.CancelNoteAsync();
                 });
             });
@@ -160,8 +160,7 @@ namespace MyNote.ViewModels
         /// </summary>
         public NoteListWindowViewModel()
         {
-            var model = NoteListModel.GetInstance();
-            this.model = model;
+            model = NoteListModel.GetInstance();
 
             // Topmost, undo, redo and list visibility come from the main model or the memento, not
             // from the note list model.
@@ -308,7 +307,7 @@ namespace MyNote.ViewModels
         /// Stored as the interface; the constructor sets it from the singleton so the drop handler
         /// and helper methods can reach it.
         /// </summary>
-        private MyNote.Models.INoteListModel model;
+        private INoteListModel model;
         private ReactiveProperty<NoteData> selectNote;
     }
 }
