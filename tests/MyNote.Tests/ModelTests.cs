@@ -43,8 +43,11 @@ public class ModelTests
     static void Until(Func<bool> condition)
     {
         var watch = Stopwatch.StartNew();
-        while (!condition())
+        while (true)
         {
+            // The lists are changed on pool threads; a read caught mid-change is tried again.
+            try { if (condition()) return; }
+            catch (InvalidOperationException) { }
             Assert.True(watch.ElapsedMilliseconds < 5000, "timed out");
             Thread.Sleep(10);
         }
